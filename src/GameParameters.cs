@@ -127,7 +127,7 @@ public class GameParameters : MonoBehaviour
     /// Later calls are ignored.
     /// </summary>
     public void SetSensor(bool n) {
-        if (!menu.GetComponent<sc>().GetState() && !oneTimeSetter) {
+        if (!menu.GetComponent<LightSensorControl>().GetState() && !oneTimeSetter) {
             sensorOn = n;
             sett.GetComponent<SettingsKeeper>().isLightSenseOn = n;
             sensorOn = n;
@@ -343,7 +343,7 @@ public class GameParameters : MonoBehaviour
             if (sensorOn)
             {
                 change.SetActive(false);
-                float my_light = menu.GetComponent<sc>().getLux();
+                float my_light = menu.GetComponent<LightSensorControl>().getLux();
 
                 // Above 30 on the sensor's lux reading the light counts as on. At 30 or below the
                 // player counts as hidden.
@@ -682,7 +682,7 @@ public class GameParameters : MonoBehaviour
             player.GetComponent<test>().speed = speed;
             monster.GetComponent<mosterPostion>().speed = speed;
             cntr.GetComponent<GameSpriteController>().SetScore(trickedGuards);
-        // Milestones at 23, 46, 63 and 87 guards each show the banner for 3 seconds once ever,
+        // Milestones at 23, 46, 62 and 87 guards each show the banner for 3 seconds once ever,
         // because they are saved to PlayerPrefs.
         if (trickedGuards == 23 && !firstEnemyEvent)
         {
@@ -709,7 +709,7 @@ public class GameParameters : MonoBehaviour
             saveFirstEnemy("secEnemy", secEnemyEvent);
             timeFirstEnemy = 3;
         }
-        if (trickedGuards == 63 && !thirdEnemyEvent)
+        if (trickedGuards == 62 && !thirdEnemyEvent)
         {
             congrat.GetComponent<Image>().enabled = true;
             if (!sett.GetComponent<SettingsKeeper>().soundEffectsOn)

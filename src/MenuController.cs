@@ -91,7 +91,7 @@ public class MenuController : MonoBehaviour {
     //table
     private GameObject UI;
     private float y1, y2, y3, y5, y4, x1, x2, x3, x4, x5;
-    private string[] scoreTableStrings;
+    public string[] scoreTableStrings;
 
     //settings
     public int currentPerson = 1;
@@ -191,7 +191,7 @@ public class MenuController : MonoBehaviour {
         ads = GameObject.Find("AdsObject");
         // A reading between 0 and sensitivity (20 by default), exclusive on both ends, on a
         // supported sensor turns light control off. A reading of 0 is treated as no data.
-        if (gameObject.GetComponent<sc>().getLux() > 0 && gameObject.GetComponent<sc>().getLux() < sensitivity && sense.GetComponent<sc>().getSupported())
+        if (gameObject.GetComponent<LightSensorControl>().getLux() > 0 && gameObject.GetComponent<LightSensorControl>().getLux() < sensitivity && sense.GetComponent<LightSensorControl>().getSupported())
         {
             sensorOn = false;
             sett.GetComponent<SettingsKeeper>().isLightSenseOn = sensorOn;
@@ -405,8 +405,7 @@ public class MenuController : MonoBehaviour {
         sound.transform.localScale = new Vector2(1.0f, 1.0f);
     }
     /// <summary>
-    /// Opening settings hides the score table. Closing sets setEnable2 true although the table
-    /// stays hidden, so the next ScoreUp closes instead of opening.
+    /// Opening settings hides the score table; closing leaves both marked closed.
     /// </summary>
     public void SettUp()
     {
@@ -415,7 +414,7 @@ public class MenuController : MonoBehaviour {
         if (setEnable == true)
         {
             setEnable = false;
-            setEnable2 = true;
+            setEnable2 = false;
             SetPanel.SetActive(false);
         }
         else
@@ -428,8 +427,7 @@ public class MenuController : MonoBehaviour {
 
     }
     /// <summary>
-    /// Mirror of SettUp; closing the table sets setEnable true, with the same effect on the next
-    /// SettUp.
+    /// Mirror of SettUp; closing the table leaves both marked closed.
     /// </summary>
     public void ScoreUp()
     {
@@ -438,7 +436,7 @@ public class MenuController : MonoBehaviour {
         if (setEnable2 == true)
         {
             setEnable2 = false;
-            setEnable = true;
+            setEnable = false;
             scoreTable.SetActive(false);
         }
         else
@@ -510,7 +508,7 @@ public class MenuController : MonoBehaviour {
     /// </summary>
     public void SensorDown()
     {
-        if (sense.GetComponent<sc>().getSupported())
+        if (sense.GetComponent<LightSensorControl>().getSupported())
         {
             aud2.Play();
             sensor.transform.localScale = new Vector2(1.1f, 1.1f);
@@ -573,7 +571,7 @@ public class MenuController : MonoBehaviour {
         ADS.countADS += 1;
         FirebaseAnalytics.LogEvent(FirebaseAnalytics.EventSelectContent, new Parameter[] { new Parameter(FirebaseAnalytics.ParameterItemId, "Управление"), new Parameter(FirebaseAnalytics.ParameterItemName, "Сенсор") });
         PlayerPrefs.SetInt("control", 0);
-        if (sense.GetComponent<sc>().getSupported())
+        if (sense.GetComponent<LightSensorControl>().getSupported())
         {
             sensorOn = true;
             GameObject sett = GameObject.Find("SettingsObj");
@@ -627,7 +625,7 @@ public class MenuController : MonoBehaviour {
             if (SceneManager.GetActiveScene().name.Equals("Menu"))
             {
                 saveWarn(false);
-                gameObject.GetComponent<sc>().stop();
+                gameObject.GetComponent<LightSensorControl>().stop();
                 float a = PlayerPrefs.GetFloat("time1", 0);
                 // Minutes are measured against the minute stored in Start; see the note there.
                 float b = DateTime.Now.Minute;

@@ -47,6 +47,15 @@ public class SpriteControllerResult : MonoBehaviour
         GameObject bg = GameObject.Find("background");
         GameObject bg2 = GameObject.Find("background2");
         UI = GameObject.Find("CanvasUI");
+        GameObject MenuController = GameObject.Find("MenuControl");
+        GameObject proc = GameObject.Find("ProccesController");
+        SetScore(proc.GetComponent<GameParameters>().trickedGuards);
+        SetText(MenuController.GetComponent<MenuController>().scoreTableStrings);
+        if (score > bestScore)
+        {
+            PlayerPrefs.SetInt("bestScore", score);
+        }
+        DestroyImmediate(proc);
 
         GameObject rate = UI.transform.Find("Rate").gameObject;
         GameObject home = UI.transform.Find("Home").gameObject;
@@ -73,7 +82,6 @@ public class SpriteControllerResult : MonoBehaviour
         GameObject Result5 = table.transform.Find("Result 5").gameObject;
         GameObject Res5 = Result5.transform.Find("Res5").gameObject;
 
-        GameObject MenuController = GameObject.Find("MenuControl");
         Res5.GetComponent<Text>().text = MenuController.GetComponent<MenuController>().userName + ": " +  bestScore;
 
         anim12 = loadAnim("anim12");
@@ -387,6 +395,17 @@ public class SpriteControllerResult : MonoBehaviour
             tile.GetComponent<TileSpawner>().init = true;
             bg3.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("Sprites/day/Object/Bush (1)");
         }
+    }
+
+    public void HomeUp()
+    {
+        Destroy(GameObject.Find("MenuControl"));
+        FindObjectOfType<ADS>().ShowBack("Menu");
+    }
+
+    public void RestartUp()
+    {
+        FindObjectOfType<ADS>().Show("Game");
     }
 
     void DisableAnimators(params GameObject[] results)

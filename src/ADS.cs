@@ -1,8 +1,9 @@
 using UnityEngine;
 using GoogleMobileAds.Api;
+using UnityEngine.SceneManagement;
 
-public class adsController : MonoBehaviour {
-    public static adsController instance;
+public class ADS : MonoBehaviour, IAppAcheAdsListener {
+    public static ADS instance;
     public string bottom_banner;
     public string intersitial_banner;
     public string unity;
@@ -10,7 +11,8 @@ public class adsController : MonoBehaviour {
     int mCountShowRaiting=0;
 
     public int ads = 1;
-    public int countADS = 0, countADSGoogle=0;
+    public static int countADS = 0;
+    public int countADSGoogle=0;
 
     public int period;
     private InterstitialAd interstitial;
@@ -161,5 +163,38 @@ public class adsController : MonoBehaviour {
         // countADSGoogle goes up on every call, even when no ad was shown.
         countADSGoogle++;
         requestNewInterstitial();
+    }
+
+    /// <summary>
+    /// Google's interstitial when the count allows, then the named scene.
+    /// </summary>
+    public void Show(string screen)
+    {
+        ShowGoogleAds();
+        SceneManager.LoadScene(screen);
+    }
+
+    /// <summary>
+    /// The alternating AppAche and Google interstitial when the count allows, then the named scene.
+    /// </summary>
+    public void ShowBack(string screen)
+    {
+        ShowAds(screen);
+        SceneManager.LoadScene(screen);
+    }
+
+    public void onLoad()
+    {
+        appacheLoaded = true;
+    }
+
+    public void onFail()
+    {
+        appacheLoaded = false;
+    }
+
+    public void onClose()
+    {
+        appacheLoaded = false;
     }
 }
