@@ -26,7 +26,7 @@ public static class Host
         string arg = words.Length > 1 ? words[1] : null;
         string rest = words.Length > 2 ? words[2] : "";
         GameObject target = arg == null ? null : GameObject.Find(arg);
-        if (target == null && arg != null && "call type show".Contains(words[0]))
+        if (target == null && arg != null && (words[0] == "call" || words[0] == "type" || words[0] == "show"))
         {
             Console.WriteLine("No active object " + arg);
             return;
@@ -37,8 +37,13 @@ public static class Host
                 Engine.Run(float.Parse(arg, CultureInfo.InvariantCulture));
                 break;
             case "call":
+                string scene = Engine.scene;
                 Call(target, arg, rest);
                 Engine.Frame();
+                if (Engine.scene != scene)
+                {
+                    Engine.Frame();
+                }
                 break;
             case "type":
                 target.GetComponent<Text>().text = rest;
