@@ -61,12 +61,9 @@ public static class Host
                 Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
                 break;
             case "show":
-                foreach (GameObject g in Engine.objects.ToArray())
+                foreach (GameObject g in target == null ? Engine.objects.FindAll(o => o.transform.parent == null) : new() { target })
                 {
-                    if (arg == null ? g.transform.parent == null : g == target)
-                    {
-                        Show(g, "");
-                    }
+                    Show(g, "");
                 }
                 break;
             case "quit":

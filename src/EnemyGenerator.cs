@@ -19,19 +19,21 @@ public class EnemyGenerator : MonoBehaviour
     private GameObject player;
     private GameObject proc;
     private GameObject cntr;
+    private GameObject tutorial;
 
     void Start()
     {
         player = GameObject.Find("Player");
         proc = GameObject.Find("ProccesController");
         cntr = GameObject.Find("SpriteController");
+        tutorial = GameObject.Find("Tutorial");
         timer = genTime;
     }
 
     void Update()
     {
         float x = player.transform.position.x;
-        if (gen && GameObject.Find("Tutorial") == null)
+        if (gen && tutorial == null)
         {
             timer -= Time.deltaTime;
             if (timer < 0)
