@@ -462,8 +462,6 @@ public class GameParameters : MonoBehaviour
                 if (timeFirstEnemy < 0)
                 {
                     congrat.GetComponent<Image>().enabled = false;
-                    congrat.SetActive(false);
-                    
                 }
             }
             if (cameraUpdate)

@@ -138,6 +138,19 @@ public class GameTests
     }
 
     [Fact]
+    public void BannerHiddenAfterThreeSecondsShowsAgainAt46()
+    {
+        Play.Fresh(TutorialSeen);
+        Play.ToRun();
+        Play.Tricked(23);
+        Play.Do("call ProccesController buttonDown", "wait 3.5");
+        Assert.False(Play.Get<Image>("UI/congrat").enabled);
+        Play.Tricked(23);
+        Assert.True(Play.Get("UI/congrat").activeSelf);
+        Assert.True(Play.Get<Image>("UI/congrat").enabled);
+    }
+
+    [Fact]
     public void ThirdMilestoneIsAt62()
     {
         Play.Fresh(() =>
