@@ -1,14 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The monster follows the player at speed units a second.
+/// The monster follows the player at speed units a second, moving as the player does.
 /// </summary>
-public class mosterPostion : MonoBehaviour
+public class mosterPostion : test
 {
-    public float speed;
-
-    void Update()
-    {
-        transform.position = new Vector3(transform.position.x + speed * Time.deltaTime, transform.position.y, transform.position.z);
-    }
 }
