@@ -106,10 +106,9 @@ public static class Scenes
         Set(mc, "soundS", Make("SoundS", setPanel));
         Set(mc, "sensor", Make("Sensor", setPanel));
         Set(mc, "notsensor", Make("NotSensor", setPanel));
-        Make("Close", setPanel);
+        Set(mc, "close", Make("Close", setPanel));
         Set(mc, "warn", warn);
         Set(mc, "accept", Make("Accept", warn));
-        Set(mc, "close", warn.transform.Find("Accept").gameObject);
         Set(mc, "SetPanel", setPanel);
         Set(mc, "scoreTable", table);
         Set(mc, "scoreClose", Make("ScoreClose", table));
@@ -159,7 +158,8 @@ public static class Scenes
         gp.Yes = Make("Yes", gp.windowAd);
         gp.No = Make("No", gp.windowAd);
         gp.timer = Label("timer", gp.windowAd);
-        gp.skipPanel = Make("SkipPanel", ui);
+        gp.skipPanel = Make("SkipPanel");
+        gp.skipPanel.AddComponent<Canvas>();
         gp.skip = Label("Skip", gp.skipPanel);
         gp.skip.AddComponent<LocalizedText>().key = "skip";
         gp.message = Make("message", ui, false);

@@ -30,6 +30,7 @@ public class ADS : MonoBehaviour, IAppAcheAdsListener {
         {
             // This removes only this component; its GameObject stays in the scene.
             DestroyImmediate(this);
+            return;
         }
 
         // The counter is read from PlayerPrefs, so its value carries over between sessions.
@@ -124,6 +125,7 @@ public class ADS : MonoBehaviour, IAppAcheAdsListener {
                 {
                     Debug.Log("adsGoogleBack");
                     interstitial.Show();
+                    interstitial = new InterstitialAd(intersitial_banner);
                 }
             }
             else   // appache
@@ -156,6 +158,7 @@ public class ADS : MonoBehaviour, IAppAcheAdsListener {
             {
                 Debug.Log("adsGoogle");
                 interstitial.Show();
+                interstitial = new InterstitialAd(intersitial_banner);
             }
 
             countADS = 0;

@@ -303,7 +303,8 @@ public class GameParameters : MonoBehaviour
             
           generator.GetComponent<EnemyGenerator>().SetScore(trickedGuards);
 
-            if (!comicsStart)
+            // With the comics seen, the UI and the countdown start at once; otherwise once they are gone.
+            if (!comicsStart && PlayerPrefs.GetInt("seenComics", 0) != 0)
             {
                 UI.GetComponent<Canvas>().enabled = true;
                 comicsStart = true;

@@ -17,6 +17,11 @@ public class LightSensorControl : MonoBehaviour
 
     private int sensitive = 20;
     private float timeToDeterminate = 2f;
+    /// <summary>
+    /// Set by the first Start of a launch, which clears a flag left by a launch that ended without
+    /// OnApplicationQuit.
+    /// </summary>
+    private static bool launched = false;
 
     public void SetState(bool s)
     {
@@ -41,6 +46,11 @@ public class LightSensorControl : MonoBehaviour
         ajc = new AndroidJavaObject("com.library.lightsensorlast.Sensor");
         ajc.Call("initSensor", jo);
         ajc.Call("startSensor");  
+        if (!launched)
+        {
+            launched = true;
+            PlayerPrefs.SetInt("sense", 0);
+        }
     }
 
     // Update is called once per frame

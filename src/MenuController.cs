@@ -166,9 +166,8 @@ public class MenuController : MonoBehaviour {
         aud = asrs[0] as AudioSource;
         aud2 = asrs[1] as AudioSource;
         FirebaseAnalytics.LogEvent("Событие входа", "Меню", "Выполнен вход");
-        // Stores only the minute of the hour, so the time logged on exit is wrong once an hour
-        // boundary is crossed, e.g. 58 to 3 gives -55.
-        PlayerPrefs.SetFloat("time1", DateTime.Now.Minute);
+        // Stores the minute of the day; the time logged on exit counts on across midnight.
+        PlayerPrefs.SetFloat("time1", DateTime.Now.Hour * 60 + DateTime.Now.Minute);
         userName = loadName();
         // loadName returns "Player" when nothing is stored, so the panel opens here only for a
         // saved empty name.
@@ -598,7 +597,7 @@ public class MenuController : MonoBehaviour {
         oneTimeWarn = true;
         saveWarn(oneTimeWarn);
         warn.SetActive(false);
-        close.transform.localScale = new Vector2(1, 1);
+        accept.transform.localScale = new Vector2(1, 1);
     }
     public void CloseUp()
     {
@@ -627,10 +626,10 @@ public class MenuController : MonoBehaviour {
                 saveWarn(false);
                 gameObject.GetComponent<LightSensorControl>().stop();
                 float a = PlayerPrefs.GetFloat("time1", 0);
-                // Minutes are measured against the minute stored in Start; see the note there.
-                float b = DateTime.Now.Minute;
-                Debug.Log("Spend: "+ (b - a));
-                FirebaseAnalytics.LogEvent("Событие выхода", "Проведено вермени", (b - a) + " мин");
+                // Minutes are measured against the minute of the day stored in Start.
+                float b = DateTime.Now.Hour * 60 + DateTime.Now.Minute;
+                Debug.Log("Spend: "+ (b - a + 1440) % 1440);
+                FirebaseAnalytics.LogEvent("Событие выхода", "Проведено вермени", (b - a + 1440) % 1440 + " мин");
                 Application.Quit();
             }
         }

@@ -38,9 +38,7 @@ public class SpriteControllerResult : MonoBehaviour
         int hour = 13, isAM_PM = 0; string temp = "13";
 #if UNITY_ANDROID
         Debug.Log("Unity ANDROID");
-        string timeNow = t.ToString();  //  M/d/yyyy hh:mm:ss AM
-        string time = timeNow.Substring(timeNow.Length - 8, 2);
-        hour = Convert.ToInt32(time);
+        hour = t.Hour;
 #endif
 
         GameObject mainBG = GameObject.Find("mainBackground");
@@ -147,7 +145,7 @@ public class SpriteControllerResult : MonoBehaviour
             ////////////////////  анимации+достижения
             Debug.Log("анимации");
 
-            if (bestScore > 23 && bestScore < 46 && score >= 46 && score < 62)
+            if (bestScore > 23 && bestScore <= 46 && score >= 46 && score < 62)
             {
                 if (!anim23)
                 {
@@ -165,7 +163,7 @@ public class SpriteControllerResult : MonoBehaviour
                     DisableAnimators(Result5, Result4, Result3, Result2, Result1);
                 }
             }
-            else if (bestScore > 23 && bestScore < 46 && score >= 62 && score < 87)
+            else if (bestScore > 23 && bestScore <= 46 && score >= 62 && score < 87)
             {
                 if (!anim24)
                 {
@@ -183,7 +181,7 @@ public class SpriteControllerResult : MonoBehaviour
                     DisableAnimators(Result5, Result4, Result3, Result2, Result1);
                 }
             }
-            else if (bestScore > 23 && bestScore < 46 && score >= 87)
+            else if (bestScore > 23 && bestScore <= 46 && score >= 87)
             {
                 if (!anim25)
                 {
@@ -201,7 +199,7 @@ public class SpriteControllerResult : MonoBehaviour
                     DisableAnimators(Result5, Result4, Result3, Result2, Result1);
                 }
             }
-            else if (bestScore > 46 && bestScore < 62 && score >= 62 && score < 87)
+            else if (bestScore > 46 && bestScore <= 62 && score >= 62 && score < 87)
             {
                 if (!anim34)
                 {
@@ -219,7 +217,7 @@ public class SpriteControllerResult : MonoBehaviour
                     DisableAnimators(Result5, Result4, Result3, Result2, Result1);
                 }
             }
-            else if (bestScore > 46 && bestScore < 62 && score >= 87)
+            else if (bestScore > 46 && bestScore <= 62 && score >= 87)
             {
                 if (!anim35)
                 {

@@ -1,5 +1,5 @@
 // Stand-in for the AdMob plug-in's API types (GoogleMobileAds.Api) that src/ uses and lacks: a request
-// loads at once; showing an interstitial prints it and leaves it unloaded until the next request.
+// loads at once; an interstitial is used once: showing prints it, and once shown it loads no more.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -59,6 +59,7 @@ namespace GoogleMobileAds.Api
     {
         readonly string adUnitId;
         bool loaded;
+        bool shown;
 
         public InterstitialAd(string adUnitId)
         {
@@ -67,7 +68,7 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request)
         {
-            loaded = true;
+            loaded = !shown;
         }
 
         public bool IsLoaded()
@@ -79,6 +80,7 @@ namespace GoogleMobileAds.Api
         {
             Console.WriteLine("AdMob interstitial shown " + adUnitId);
             loaded = false;
+            shown = true;
         }
     }
 }

@@ -38,11 +38,13 @@ public class GameTests
     public void G2_ComicsGoByTapOrSkipAndLaterRunsSkipThem()
     {
         Play.Fresh();
-        Play.Do("wait 2.5", "call MenuControl PlayUp", "wait 0.1", "call comics1 OnMouseDown", "call comics2 OnMouseDown");
+        Play.Do("wait 2.5", "call MenuControl PlayUp", "wait 0.1", "call comics1 OnMouseDown", "call comics2 OnMouseDown", "wait 1");
         Assert.Equal(0, PlayerPrefs.GetInt("seenComics"));
+        Assert.False(Play.Get<Canvas>("UI").enabled);
         Play.Do("call comics3 OnMouseDown", "wait 0.1");
         Assert.Equal(1, PlayerPrefs.GetInt("seenComics"));
-        Assert.False(Play.Get("UI/SkipPanel").activeSelf);
+        Assert.Equal("2...", Play.Get<Text>("UI/TutorialCount").text);
+        Assert.False(Play.Get("SkipPanel").activeSelf);
         Play.Do("call ProccesController backUp", "wait 0.1", "call MenuControl PlayUp", "wait 0.1");
         Assert.Null(Play.Get("comics2"));
         Play.Fresh();
@@ -55,7 +57,7 @@ public class GameTests
     public void G3_CountdownThenTheCatRunsAtTheCurrentSpeed()
     {
         Play.Fresh(TutorialSeen);
-        Play.Do("wait 2.5", "call MenuControl PlayUp", "wait 0.1");
+        Play.Do("wait 2.5", "call MenuControl PlayUp", "call ProccesController SkipFunc", "wait 0.1");
         Text count = Play.Get<Text>("UI/TutorialCount");
         Assert.Equal("2...", count.text);
         Play.Do("wait 1");
@@ -232,5 +234,6 @@ public class GameTests
         Play.Do("call ProccesController backUp");
         Assert.Contains("AppAche ad shown", Play.Out.ToString());
         Assert.Equal("Menu", Engine.scene);
+        Assert.Single(Play.Out.ToString().Split('\n'), l => l.StartsWith("AdMob banner loaded"));
     }
 }

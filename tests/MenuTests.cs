@@ -246,6 +246,9 @@ public class MenuTests
         Play.Fresh();
         Play.Do("lux 50", "wait 2.5");
         Assert.True(Settings.isLightSenseOn);
+        Play.Relaunch();
+        Play.Do("lux 10", "wait 2.5");
+        Assert.False(Settings.isLightSenseOn);
         Play.Fresh();
         Play.Do("wait 2.5");
         Assert.False(Settings.isLightSenseOn);
@@ -265,8 +268,8 @@ public class MenuTests
         Play.Do("call CanvasUI/Warning setKey other");
         Assert.Equal("Localization/RUS/other", Play.Get<Image>("CanvasUI/Warning").sprite.name);
         Play.Do("call MenuControl PlayUp", "wait 0.1");
-        Assert.Equal("Пропустить", Play.Get<Text>("UI/SkipPanel/Skip").text);
-        Play.Do("call UI/SkipPanel/Skip setKey computer4");
-        Assert.Equal("Сторож: 23", Play.Get<Text>("UI/SkipPanel/Skip").text);
+        Assert.Equal("Пропустить", Play.Get<Text>("SkipPanel/Skip").text);
+        Play.Do("call SkipPanel/Skip setKey computer4");
+        Assert.Equal("Сторож: 23", Play.Get<Text>("SkipPanel/Skip").text);
     }
 }

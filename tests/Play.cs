@@ -2,6 +2,7 @@
 // they left. The engine stand-in is static, so the tests run one at a time.
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -24,6 +25,7 @@ static class Play
     {
         Engine.Reset();
         ADS.countADS = 0;
+        typeof(LightSensorControl).GetField("launched", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
         Out = new StringWriter();
         Console.SetOut(Out);
         Host.Begin();
@@ -37,10 +39,10 @@ static class Play
         }
     }
 
-    /// <summary>Menu, Play, then the countdown's end; button control unless the sensor reads light.</summary>
+    /// <summary>Menu, Play, comics skipped, then the countdown's end; button control unless the sensor reads light.</summary>
     public static void ToRun()
     {
-        Do("wait 2.5", "call MenuControl PlayUp", "wait 3.2");
+        Do("wait 2.5", "call MenuControl PlayUp", "call ProccesController SkipFunc", "wait 3.2");
     }
 
     /// <summary>An object by path from its root, active or not.</summary>

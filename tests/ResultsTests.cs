@@ -7,7 +7,7 @@ public class ResultsTests
     /// <summary>A run from the menu (or from Restart) that ends with the given score, declined into Results.</summary>
     static void RunTo(int score, string start)
     {
-        Play.Do(start, "wait 3.2");
+        Play.Do(start, "call ProccesController SkipFunc", "wait 3.2");
         Play.Tricked(score);
         Play.Do("call ProccesController Die", "wait 3.2", "call ProccesController NoUp", "wait 0.1");
     }
@@ -28,6 +28,9 @@ public class ResultsTests
         Assert.Equal(30, PlayerPrefs.GetInt("bestScore"));
         Assert.Equal(50f, Play.Get("CanvasUI/Table/Result 5").transform.position.y);
         Assert.False(Play.Get<Animator>("CanvasUI/Table/Result 5").enabled);
+        Play.Fresh(() => PlayerPrefs.SetInt("bestScore", 46));
+        RunTo(50, "call MenuControl PlayUp");
+        Assert.Equal("transition23", Play.Get<Animator>("CanvasUI/Table/Result 5").state);
     }
 
     [Fact]
@@ -73,8 +76,10 @@ public class ResultsTests
         ads.ShowGoogleAds();
         ADS.countADS = 2;
         ads.ShowAds("Menu");
+        ADS.countADS = 2;
+        ads.ShowGoogleAds();
         string[] shown = System.Array.FindAll(Play.Out.ToString().Split('\n'), l => l.Contains(" shown "));
-        Assert.Equal(new[] { "AppAche", "AdMob", "AdMob", "AppAche" }, System.Array.ConvertAll(shown, l => l.Split(' ')[0]));
+        Assert.Equal(new[] { "AppAche", "AdMob", "AdMob", "AppAche", "AdMob" }, System.Array.ConvertAll(shown, l => l.Split(' ')[0]));
         Assert.True(ads.appacheLoaded);
     }
 }
