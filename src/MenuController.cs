@@ -167,7 +167,7 @@ public class MenuController : MonoBehaviour {
         aud2 = asrs[1] as AudioSource;
         FirebaseAnalytics.LogEvent("Событие входа", "Меню", "Выполнен вход");
         // Stores the minute of the day; the time logged on exit counts on across midnight.
-        PlayerPrefs.SetFloat("time1", DateTime.Now.Hour * 60 + DateTime.Now.Minute);
+        PlayerPrefs.SetFloat("time1", (int)DateTime.Now.TimeOfDay.TotalMinutes);
         userName = loadName();
         // loadName returns "Player" when nothing is stored, so the panel opens here only for a
         // saved empty name.
@@ -627,7 +627,7 @@ public class MenuController : MonoBehaviour {
                 gameObject.GetComponent<LightSensorControl>().stop();
                 float a = PlayerPrefs.GetFloat("time1", 0);
                 // Minutes are measured against the minute of the day stored in Start.
-                float b = DateTime.Now.Hour * 60 + DateTime.Now.Minute;
+                float b = (int)DateTime.Now.TimeOfDay.TotalMinutes;
                 Debug.Log("Spend: "+ (b - a + 1440) % 1440);
                 FirebaseAnalytics.LogEvent("Событие выхода", "Проведено вермени", (b - a + 1440) % 1440 + " мин");
                 Application.Quit();
