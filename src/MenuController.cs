@@ -162,9 +162,9 @@ public class MenuController : MonoBehaviour {
     /// </summary>
     public void Start()
     {
-        AudioSource[] asrs = this.GetComponents<AudioSource>();
-        aud = asrs[0] as AudioSource;
-        aud2 = asrs[1] as AudioSource;
+        AudioSource[] audios = this.GetComponents<AudioSource>();
+        aud = audios[0];
+        aud2 = audios[1];
         FirebaseAnalytics.LogEvent("Событие входа", "Меню", "Выполнен вход");
         // Stores the minute of the day; the time logged on exit counts on across midnight.
         PlayerPrefs.SetFloat("time1", (int)DateTime.Now.TimeOfDay.TotalMinutes);
@@ -673,8 +673,7 @@ public class MenuController : MonoBehaviour {
 
     public string loadName()
     {
-        string nick = PlayerPrefs.GetString("username", "Player");
-        return nick;
+        return PlayerPrefs.GetString("username", "Player");
     }
 
     /// <summary>

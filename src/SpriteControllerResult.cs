@@ -417,7 +417,7 @@ public class SpriteControllerResult : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        UI.GetComponent<CanvasScaler>().scaleFactor = 1f * ((float)Screen.width / 1280f);
+        UI.GetComponent<CanvasScaler>().scaleFactor = Screen.width / 1280f;
     }
 
     public void saveAnim(String tag, bool warn)
