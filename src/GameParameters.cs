@@ -123,14 +123,13 @@ public class GameParameters : MonoBehaviour
 	}
 
     /// <summary>
-    /// Takes effect only once per instance, and only while the sc state on MenuControl is false.
-    /// Later calls are ignored.
+    /// Takes effect only once per instance, and only while the LightSensorControl state on
+    /// MenuControl is false. Later calls are ignored.
     /// </summary>
     public void SetSensor(bool n) {
         if (!menu.GetComponent<LightSensorControl>().GetState() && !oneTimeSetter) {
             sensorOn = n;
             sett.GetComponent<SettingsKeeper>().isLightSenseOn = n;
-            sensorOn = n;
             oneTimeSetter = true;
         }
     }
