@@ -163,9 +163,9 @@ public static class Scenes
         gp.skip = Label("Skip", gp.skipPanel);
         gp.skip.AddComponent<LocalizedText>().key = "skip";
         gp.message = Make("message", ui, false);
-        gp.comics1 = Make("comics1", null, true, 0, 0);
-        gp.comics2 = Make("comics2", null, true, 0, 0);
-        gp.comics3 = Make("comics3", null, true, 0, 0);
+        gp.comics1 = Make("comics1");
+        gp.comics2 = Make("comics2");
+        gp.comics3 = Make("comics3");
         foreach (GameObject comic in new[] { gp.comics1, gp.comics2, gp.comics3 })
         {
             comic.AddComponent<SpriteRenderer>();
