@@ -628,8 +628,9 @@ public class MenuController : MonoBehaviour {
                 float a = PlayerPrefs.GetFloat("time1", 0);
                 // Minutes are measured against the minute of the day stored in Start.
                 float b = (int)DateTime.Now.TimeOfDay.TotalMinutes;
-                Debug.Log("Spend: "+ (b - a + 1440) % 1440);
-                FirebaseAnalytics.LogEvent("Событие выхода", "Проведено вермени", (b - a + 1440) % 1440 + " мин");
+                float spent = (b - a + 1440) % 1440;
+                Debug.Log("Spend: "+ spent);
+                FirebaseAnalytics.LogEvent("Событие выхода", "Проведено вермени", spent + " мин");
                 Application.Quit();
             }
         }
